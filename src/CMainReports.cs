@@ -80,7 +80,7 @@ namespace report
 			{
                 docReportSource = null;
                 // Depends on the process's current directory at construction time. No resource XML
-                // is loaded on this path, so sResXml will be null.
+                // is loaded on this path, so sResXml is left out of the transform.
                 reportsPath = Directory.GetCurrentDirectory() + "\\Reports";
                 docCurrentView = null;
                 reportItemsList = null;
@@ -408,7 +408,7 @@ namespace report
 
 
                 // docReportResource exists only when the three-argument constructor was used.
-                // Otherwise sResXml is passed as null.
+                // Otherwise sResXml is left out, so the stylesheet's own default applies.
                 XPathNavigator navigatorResource = null;
                 if (docReportResource != null)
                 {
@@ -456,7 +456,8 @@ namespace report
                 arguments.AddParam("sReportDir", string.Empty, reportsPath);
                 arguments.AddParam("sTitle", string.Empty, title);
                 arguments.AddParam("sViewXml", string.Empty, navigatorCurrentView);
-                arguments.AddParam("sResXml", string.Empty, navigatorResource);
+                if (navigatorResource != null)
+                    arguments.AddParam("sResXml", string.Empty, navigatorResource);
                 arguments.AddParam("bRTL", string.Empty, isRTL);
 				arguments.AddParam("fontSize", string.Empty, DefaultFontSize);
 			 	
@@ -587,7 +588,8 @@ namespace report
                 arguments.AddParam("sReportDir", string.Empty, reportsPath);
                 arguments.AddParam("sTitle", string.Empty, title);
                 arguments.AddParam("sViewXml", string.Empty, navigatorCurrentView);
-                arguments.AddParam("sResXml", string.Empty, navigatorResource);
+                if (navigatorResource != null)
+                    arguments.AddParam("sResXml", string.Empty, navigatorResource);
                 arguments.AddParam("bRTL", string.Empty, isRTL);
 				arguments.AddParam("fontSize", string.Empty, DefaultFontSize);
 

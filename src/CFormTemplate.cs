@@ -1,0 +1,29 @@
+using System.Windows.Forms;
+
+namespace form_template
+{
+	/// <summary>
+	/// The application's base form
+	/// </summary>
+	public class CFormTemplate : Form
+	{
+		private bool mirrored;
+
+		/// <summary>
+		/// Lays the form out right-to-left when true
+		/// </summary>
+		public bool Mirrored
+		{
+			get
+			{
+				return mirrored;
+			}
+			set
+			{
+				mirrored = value;
+				this.RightToLeft = value ? RightToLeft.Yes : RightToLeft.No;
+				this.RightToLeftLayout = value;
+			}
+		}
+	}
+}
