@@ -37,7 +37,7 @@ namespace report.tests
 		[Fact]
 		public void ReportInitWithoutAViewHandsOnAnEmptyView()
 		{
-			CMainReports reports = new CMainReports(folder.Reports, File.ReadAllText(folder.EnglishFile), false);
+			CMainReports reports = folder.Module(false);
 			reports.ReportInit(folder.Source, folder.English);
 
 			Assert.Equal(2, reports.Count);
@@ -64,7 +64,7 @@ namespace report.tests
 		[Fact]
 		public void GenerateReportIntoAStringHandsOnEveryParameter()
 		{
-			CMainReports reports = new CMainReports(folder.Reports, File.ReadAllText(folder.EnglishFile), true);
+			CMainReports reports = folder.Module(true);
 			reports.ReportInit(folder.Source, folder.Arabic, folder.View);
 
 			string html = Generate(reports, folder.Sales, folder.Arabic);
@@ -96,7 +96,7 @@ namespace report.tests
 			Assert.Contains("<td>Middle</td>", html);
 			Assert.Contains("<td>Right</td>", html);
 
-			reports = new CMainReports(folder.Reports, File.ReadAllText(folder.EnglishFile), false);
+			reports = folder.Module(false);
 			reports.ReportInit(folder.Source.Replace("</REPORT_DATA>", "<DEALER_INFO><LEFT>Old</LEFT><MIDDLE>Old</MIDDLE><RIGHT>Old</RIGHT></DEALER_INFO></REPORT_DATA>"), folder.English, folder.View);
 			reports.SetDealerInfo("New left", null, "New right");
 			html = Generate(reports, folder.Sales, folder.English);
@@ -143,7 +143,7 @@ namespace report.tests
 		[Fact]
 		public void ReportInitRefusesAMissingHandlerAndBadInput()
 		{
-			CMainReports reports = new CMainReports(folder.Reports, File.ReadAllText(folder.EnglishFile), false);
+			CMainReports reports = folder.Module(false);
 			string noMirrored = Path.Combine(folder.Root, "NoMirrored.xml");
 			File.WriteAllText(noMirrored, "<root><data name=\"MIRRORED\"></data></root>");
 

@@ -42,11 +42,19 @@ namespace report.tests
 		}
 
 		/// <summary>
-		/// The module on this folder, as the example opens it, initialised with the view
+		/// The module on this folder, as the example opens it
+		/// </summary>
+		public CMainReports Module(bool right2Left)
+		{
+			return new CMainReports(Reports, File.ReadAllText(EnglishFile), right2Left);
+		}
+
+		/// <summary>
+		/// The module on this folder, initialised with the view
 		/// </summary>
 		public CMainReports Open()
 		{
-			CMainReports reports = new CMainReports(Reports, File.ReadAllText(EnglishFile), false);
+			CMainReports reports = Module(false);
 			reports.ReportInit(Source, English, View);
 			return reports;
 		}

@@ -115,7 +115,7 @@ namespace report.tests
 				Assert.False(view.Mirrored);
 			});
 
-			CMainReports arabicReports = new CMainReports(folder.Reports, File.ReadAllText(folder.EnglishFile), true);
+			CMainReports arabicReports = folder.Module(true);
 			arabicReports.ReportInit(folder.Source, folder.Arabic, folder.View);
 			Display(arabicReports, folder.Arabic, delegate(CReportView view)
 			{
