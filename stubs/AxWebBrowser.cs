@@ -73,9 +73,7 @@ namespace AxSHDocVw
 
 		public void Navigate(string URL, ref object flags, ref object targetFrameName, ref object postData, ref object headers)
 		{
-			readyState = tagREADYSTATE.READYSTATE_LOADING;
 			string page = string.Empty;
-			bool failed = false;
 			if(!URL.Equals(ABOUT_BLANK))
 			{
 				try
@@ -84,17 +82,14 @@ namespace AxSHDocVw
 				}
 				catch(Exception)
 				{
-					failed = true;
+					readyState = tagREADYSTATE.READYSTATE_COMPLETE;
+					if(NavigateError != null)
+						NavigateError(this, new DWebBrowserEvents2_NavigateErrorEvent(URL));
+					return;
 				}
 			}
-			readyState = tagREADYSTATE.READYSTATE_COMPLETE;
-			if(failed)
-			{
-				if(NavigateError != null)
-					NavigateError(this, new DWebBrowserEvents2_NavigateErrorEvent(URL));
-				return;
-			}
 			document.Load(page);
+			readyState = tagREADYSTATE.READYSTATE_COMPLETE;
 		}
 
 		public void ExecWB(OLECMDID cmdID, OLECMDEXECOPT cmdexecopt, ref object pvaIn, ref object pvaOut)

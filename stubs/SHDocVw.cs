@@ -5,7 +5,6 @@ namespace SHDocVw
 	public enum tagREADYSTATE
 	{
 		READYSTATE_UNINITIALIZED = 0,
-		READYSTATE_LOADING = 1,
 		READYSTATE_COMPLETE = 4
 	}
 
