@@ -9,6 +9,7 @@ using resource_handler;
 using custom_exception;
 
 using System.Text;
+using System.Security;
 using System.Runtime.InteropServices;
 
 namespace report
@@ -597,13 +598,12 @@ namespace report
                 try
                 {
                     transform.Transform(navigatorSource, arguments, writer, stylesheetResolver);
-                    // The writer is closed only on success here. When the transform fails, the
-                    // CCustomException thrown below goes to the CCustomException handler, which
-                    // does not close the writer.
                     writer.Close();
                 }
                 catch
                 {
+                    // The CCustomException handler below does not close the writer, so close it here.
+                    writer.Close();
                     CCustomException exceptMsg = CCustomExceptionHandler.CreateException((uint)EXCEPTIONS.XSLT_TRANSFORMATION_FAILED, this.GetType().ToString(), "GenerateReport", Environment.StackTrace.ToString());
                     throw exceptMsg;
                 }
@@ -978,9 +978,8 @@ namespace report
         {
             try
             {
-                // Values are joined in without escaping, so a title or path containing "&" or "<"
-                // produces malformed XML. Each entry's child order is TITLE, FILE_PATH, LANGUAGES,
-                // DEALER_INFO.
+                // Values are escaped as they are joined in. Each entry's child order is TITLE,
+                // FILE_PATH, LANGUAGES, DEALER_INFO.
                 xmlBuffer += "<REPORT_INFO>";
                 GetItemMemberAsXml("<TITLE>",ref xmlBuffer, index, 0);
                 GetItemMemberAsXml("<FILE_PATH>", ref xmlBuffer, index, 0);
@@ -1016,15 +1015,15 @@ namespace report
                     {
                         // Title IDs are resolved with the handler given to ReportInit, which must
                         // have been called before this.
-                        xmlMember += "<TITLE>" + currentResHandler.GetString(currentItem.Title) + "</TITLE>";
+                        xmlMember += "<TITLE>" + SecurityElement.Escape(currentResHandler.GetString(currentItem.Title)) + "</TITLE>";
                     }
                     else
                     {
-                        xmlMember += "<TITLE>" + currentItem.Title + "</TITLE>";
+                        xmlMember += "<TITLE>" + SecurityElement.Escape(currentItem.Title) + "</TITLE>";
                     }
                     break;
                 case "<FILE_PATH>":
-                    xmlMember += "<FILE_PATH>" + currentItem.FilePath + "</FILE_PATH>";
+                    xmlMember += "<FILE_PATH>" + SecurityElement.Escape(currentItem.FilePath) + "</FILE_PATH>";
                     break;
                 case "<DEALER_INFO>":
                     // A bool gives "True" or "False" here, unlike the YES and NO used in the
@@ -1040,7 +1039,7 @@ namespace report
                     xmlMember += "</LANGUAGES>";
                     break;
                 case "<LANGUAGE_ID>":
-                    xmlMember += "<LANGUAGE_ID>" + currentItem.Languages[index] + "</LANGUAGE_ID>";
+                    xmlMember += "<LANGUAGE_ID>" + SecurityElement.Escape((string)currentItem.Languages[index]) + "</LANGUAGE_ID>";
                     break;
                 default:break;
             }

@@ -47,6 +47,8 @@ namespace report.tests
 		[Fact]
 		public void ReportInfoResolvesTitleIDsAndKeepsUserTitles()
 		{
+			string stockFile = Path.Combine(folder.Reports, "Stock.xsl");
+			File.WriteAllText(stockFile, File.ReadAllText(stockFile).Replace(">Stock List<", ">Stock &amp; &lt;Parts&gt;<"));
 			string info = string.Empty;
 			folder.Open().GetReportInfo(ref info);
 			XmlDocument docInfo = new XmlDocument();
@@ -56,8 +58,8 @@ namespace report.tests
 			Assert.Equal("Sales Report", sales["TITLE"].InnerText);
 			Assert.Equal("True", sales["DEALER_INFO"].InnerText);
 			Assert.Equal(2, sales["LANGUAGES"].ChildNodes.Count);
-			XmlNode stock = docInfo.SelectSingleNode("/REPORTS/REPORT_INFO[FILE_PATH='" + Path.Combine(folder.Reports, "Stock.xsl") + "']");
-			Assert.Equal("Stock List", stock["TITLE"].InnerText);
+			XmlNode stock = docInfo.SelectSingleNode("/REPORTS/REPORT_INFO[FILE_PATH='" + stockFile + "']");
+			Assert.Equal("Stock & <Parts>", stock["TITLE"].InnerText);
 			Assert.Equal("False", stock["DEALER_INFO"].InnerText);
 		}
 
