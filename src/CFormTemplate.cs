@@ -7,8 +7,6 @@ namespace form_template
 	/// </summary>
 	public class CFormTemplate : Form
 	{
-		private bool mirrored;
-
 		/// <summary>
 		/// Lays the form out right-to-left when true
 		/// </summary>
@@ -16,11 +14,10 @@ namespace form_template
 		{
 			get
 			{
-				return mirrored;
+				return this.RightToLeftLayout;
 			}
 			set
 			{
-				mirrored = value;
 				this.RightToLeft = value ? RightToLeft.Yes : RightToLeft.No;
 				this.RightToLeftLayout = value;
 			}
