@@ -97,15 +97,15 @@ namespace report
 				{
 					// An empty MIRRORED value is treated as a missing resource and stops
 					// construction.
-					string num = currentResHandler.GetString(CReportConstants.MIRRORED);
-					if(num.Equals(string.Empty))
+					string isMirrored = currentResHandler.GetString(CReportConstants.MIRRORED);
+					if(isMirrored.Equals(string.Empty))
 					{
 						CCustomException ex = CCustomExceptionHandler.CreateException(2342, this.GetType().ToString(), "CReportView", System.Environment.StackTrace.ToString());
 						throw ex;
 					}
 					else
 					{
-						isRight2Left = num.Equals("1")?true:false;
+						isRight2Left = isMirrored.Equals("1")?true:false;
 						this.Mirrored = isRight2Left;
 					}
 				}
