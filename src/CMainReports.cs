@@ -468,7 +468,7 @@ namespace report
                     // The XmlUrlResolver lets the stylesheet pull in documents through document()
                     // and similar calls during the transform.
                     transform.Transform(navigatorSource, arguments, writer, stylesheetResolver);
-                    htmlBuffer = writer.GetStringBuilder().ToString(); ;
+                    htmlBuffer = writer.GetStringBuilder().ToString();
                 }
                 catch
                 {
@@ -726,13 +726,13 @@ namespace report
             // Only files matching "*.xsl" directly in the reports folder are scanned, with no
             // subfolders. A file whose report_info block is present but incomplete makes AddItem
             // throw, and that stops the whole scan rather than skipping the one file.
-            string[] xlsFiles = Directory.GetFiles(reportsPath, "*.xsl");
+            string[] xslFiles = Directory.GetFiles(reportsPath, "*.xsl");
             string info = string.Empty;
-            foreach (string xlsFile in xlsFiles)
+            foreach (string xslFile in xslFiles)
             {
-                SearchReport(xlsFile, ref info);
+                SearchReport(xslFile, ref info);
                 if (!info.Equals(string.Empty))
-                    AddItem(info, xlsFile);
+                    AddItem(info, xslFile);
             }
         }// FindReports
         /// <summary>
