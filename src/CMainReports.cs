@@ -1051,7 +1051,7 @@ namespace report
 		public static string ToLongPathName(string shortName)
 		{
 			StringBuilder longPathNameBuffer = 
-				new StringBuilder(256);
+				new StringBuilder(CReportConstants.MAX_PATH);
 			UInt32 bufferSize = (UInt32)longPathNameBuffer.Capacity;
 			// The return value is ignored. If the call fails, or the long name needs more than the
 			// 256-character buffer, the builder stays empty, reportsPath becomes an empty string,
