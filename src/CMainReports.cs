@@ -89,7 +89,7 @@ namespace report
                 middleDealer = string.Empty;
                 rightDealer = string.Empty;
                 isRight2Left = false;
-                appNameID = "APP_NAME";
+                appNameID = CReportConstants.APP_NAME;
                 if (!Directory.Exists(reportsPath))
                 {
                     CCustomException exceptMsg = CCustomExceptionHandler.CreateException((uint)EXCEPTIONS.SOURCE_REPORT_PATH_UNEXIST, this.GetType().ToString(), "CMainReports", Environment.StackTrace.ToString());
@@ -103,7 +103,7 @@ namespace report
             catch(Exception exceptUnknown)
             {
                 if(!CCustomException.CheckErrorIDExsists(exceptUnknown))
-                    exceptUnknown.Source = ((uint)EXCEPTIONS.CREATE_MAIN_MODULE).ToString() + "|" + exceptUnknown.Source;
+                    exceptUnknown.Source = ((uint)EXCEPTIONS.CREATE_MAIN_MODULE).ToString() + CReportConstants.PIPE + exceptUnknown.Source;
                 CCustomException.Rethrow(exceptUnknown);
             }
 		}// CMainReports
@@ -130,7 +130,7 @@ namespace report
                 rightDealer = string.Empty;
                 isRight2Left = right2Left;
                 resourceXml = reportResourceXml;
-                appNameID = "APP_NAME";
+                appNameID = CReportConstants.APP_NAME;
                 if (!Directory.Exists(reportsPath))
                 {
                     CCustomException exceptMsg = CCustomExceptionHandler.CreateException((uint)EXCEPTIONS.SOURCE_REPORT_PATH_UNEXIST, this.GetType().ToString(), "CMainReports", Environment.StackTrace.ToString());
@@ -168,7 +168,7 @@ namespace report
             catch (Exception exceptUnknown)
             {
                 if (!CCustomException.CheckErrorIDExsists(exceptUnknown))
-                    exceptUnknown.Source = ((uint)EXCEPTIONS.CREATE_MAIN_MODULE).ToString() + "|" + exceptUnknown.Source;
+                    exceptUnknown.Source = ((uint)EXCEPTIONS.CREATE_MAIN_MODULE).ToString() + CReportConstants.PIPE + exceptUnknown.Source;
                 CCustomException.Rethrow(exceptUnknown);
             }
         }// CMainReports
@@ -190,7 +190,7 @@ namespace report
                 if (currentResHandler != null)
                 {
                     this.currentResHandler = currentResHandler;
-                    string isMirrored = currentResHandler.GetString("MIRRORED");
+                    string isMirrored = currentResHandler.GetString(CReportConstants.MIRRORED);
                     if (isMirrored.Equals(string.Empty))
                     {
                         CCustomException exceptMsg = CCustomExceptionHandler.CreateException((uint)EXCEPTIONS.MIRRORED_RES_STR_ERROR, this.GetType().ToString(), "ReportInit", Environment.StackTrace.ToString());
@@ -246,7 +246,7 @@ namespace report
             catch (Exception exceptUnknown)
             {
                 if (!CCustomException.CheckErrorIDExsists(exceptUnknown))
-                    exceptUnknown.Source = ((uint)EXCEPTIONS.INIT_REPORTS).ToString() + "|" + exceptUnknown.Source;
+                    exceptUnknown.Source = ((uint)EXCEPTIONS.INIT_REPORTS).ToString() + CReportConstants.PIPE + exceptUnknown.Source;
                 CCustomException.Rethrow(exceptUnknown);
             }
         }// ReportInit
@@ -264,7 +264,7 @@ namespace report
                 if (currentResHandler != null)
                 {
                     this.currentResHandler = currentResHandler;
-                    string isMirrored = currentResHandler.GetString("MIRRORED");
+                    string isMirrored = currentResHandler.GetString(CReportConstants.MIRRORED);
                     if (isMirrored.Equals(string.Empty))
                     {
                         CCustomException exceptMsg = CCustomExceptionHandler.CreateException((uint)EXCEPTIONS.MIRRORED_RES_STR_ERROR, this.GetType().ToString(), "ReportInit", Environment.StackTrace.ToString());
@@ -300,7 +300,7 @@ namespace report
             catch (Exception exceptUnknown)
             {
                 if (!CCustomException.CheckErrorIDExsists(exceptUnknown))
-                    exceptUnknown.Source = ((uint)EXCEPTIONS.INIT_REPORTS).ToString() + "|" + exceptUnknown.Source;
+                    exceptUnknown.Source = ((uint)EXCEPTIONS.INIT_REPORTS).ToString() + CReportConstants.PIPE + exceptUnknown.Source;
                 CCustomException.Rethrow(exceptUnknown);
             }
         }// ReportInit (2 parameters)
@@ -339,7 +339,7 @@ namespace report
             catch (Exception exceptUnknown)
             {
                 if (!CCustomException.CheckErrorIDExsists(exceptUnknown))
-                    exceptUnknown.Source = ((uint)EXCEPTIONS.DISPLAY_REPORTS).ToString() + "|" + exceptUnknown.Source;
+                    exceptUnknown.Source = ((uint)EXCEPTIONS.DISPLAY_REPORTS).ToString() + CReportConstants.PIPE + exceptUnknown.Source;
                 CCustomException.Rethrow(exceptUnknown);
             }
         }// DisplayReport
@@ -360,9 +360,9 @@ namespace report
 				String DefaultFontSizeStr;
 				float DefaultFontSize = 0;
                 
-				isMirrored = languageResHandler.GetString("MIRRORED");
+				isMirrored = languageResHandler.GetString(CReportConstants.MIRRORED);
 				
-				DefaultFontSizeStr = languageResHandler.GetString("FONT_SIZE");
+				DefaultFontSizeStr = languageResHandler.GetString(CReportConstants.FONT_SIZE);
 				ConvertStringToFloat(DefaultFontSizeStr,ref DefaultFontSize);
 				
                 // Both checks raise the same MIRRORED_RES_STR_ERROR, so a missing mirror flag and
@@ -402,7 +402,7 @@ namespace report
                 else
                 {
                     XmlDocument docDummyView = new XmlDocument();
-                    docDummyView.LoadXml("<DEFAULT_VIEW></DEFAULT_VIEW>");
+                    docDummyView.LoadXml(CReportConstants.DEFAULT_VIEW_XML);
                     XmlElement rootDummyView = docDummyView.DocumentElement;
                     navigatorCurrentView = rootDummyView.CreateNavigator();
                 }
@@ -453,14 +453,14 @@ namespace report
                 // The stylesheet can call the language resource handler through the "urn:GUIRes"
                 // namespace. The parameter names below must match the xsl:param names in every
                 // report stylesheet.
-                arguments.AddExtensionObject("urn:GUIRes", languageResHandler);
-                arguments.AddParam("sReportDir", string.Empty, reportsPath);
-                arguments.AddParam("sTitle", string.Empty, title);
-                arguments.AddParam("sViewXml", string.Empty, navigatorCurrentView);
+                arguments.AddExtensionObject(CReportConstants.URN_GUI, languageResHandler);
+                arguments.AddParam(CReportConstants.REPORT_DIR_PARAM, string.Empty, reportsPath);
+                arguments.AddParam(CReportConstants.TITLE_PARAM, string.Empty, title);
+                arguments.AddParam(CReportConstants.VIEW_FILE_PARAM, string.Empty, navigatorCurrentView);
                 if (navigatorResource != null)
-                    arguments.AddParam("sResXml", string.Empty, navigatorResource);
-                arguments.AddParam("bRTL", string.Empty, isRTL);
-				arguments.AddParam("fontSize", string.Empty, DefaultFontSize);
+                    arguments.AddParam(CReportConstants.RES_PARAM, string.Empty, navigatorResource);
+                arguments.AddParam(CReportConstants.RTL_PARAM, string.Empty, isRTL);
+				arguments.AddParam(CReportConstants.FONT_SIZE_PARAM, string.Empty, DefaultFontSize);
 			 	
                 // Run the XSL transformation
                 try
@@ -483,7 +483,7 @@ namespace report
             catch (Exception exceptUnknown)
             {
                 if (!CCustomException.CheckErrorIDExsists(exceptUnknown))
-                    exceptUnknown.Source = ((uint)EXCEPTIONS.GENERATE_REPORT).ToString() + "|" + exceptUnknown.Source;
+                    exceptUnknown.Source = ((uint)EXCEPTIONS.GENERATE_REPORT).ToString() + CReportConstants.PIPE + exceptUnknown.Source;
                 CCustomException.Rethrow(exceptUnknown);
             }
         }// GenerateReport
@@ -506,9 +506,9 @@ namespace report
 				string DefaultFontSizeStr;
 				float DefaultFontSize = 0;
 				
-				isMirrored = languageResHandler.GetString("MIRRORED");
+				isMirrored = languageResHandler.GetString(CReportConstants.MIRRORED);
 				
-				DefaultFontSizeStr = languageResHandler.GetString("FONT_SIZE");
+				DefaultFontSizeStr = languageResHandler.GetString(CReportConstants.FONT_SIZE);
 				ConvertStringToFloat(DefaultFontSizeStr,ref DefaultFontSize);
 				
                 if (isMirrored.Equals(string.Empty) || (DefaultFontSize <= 0))
@@ -540,7 +540,7 @@ namespace report
                 else
                 {
                     XmlDocument docDummyView = new XmlDocument();
-                    docDummyView.LoadXml("<DEFAULT_VIEW></DEFAULT_VIEW>");
+                    docDummyView.LoadXml(CReportConstants.DEFAULT_VIEW_XML);
                     XmlElement rootDummyView = docDummyView.DocumentElement;
                     navigatorCurrentView = rootDummyView.CreateNavigator();
                 }
@@ -580,19 +580,19 @@ namespace report
                 }
 
                 // Redirect output to a file named after the report title.
-                htmlFile = reportsPath + "\\" + title + ".htm";
+                htmlFile = reportsPath + CReportConstants.DOUBLE_BSLASH + title + CReportConstants.HTM_EXT;
                 writer = new StreamWriter(htmlFile, false);
 
                 // Supply any relevant extension objects and parameters to scripts in the style sheet
                 XsltArgumentList arguments = new XsltArgumentList();
-                arguments.AddExtensionObject("urn:GUIRes", languageResHandler);
-                arguments.AddParam("sReportDir", string.Empty, reportsPath);
-                arguments.AddParam("sTitle", string.Empty, title);
-                arguments.AddParam("sViewXml", string.Empty, navigatorCurrentView);
+                arguments.AddExtensionObject(CReportConstants.URN_GUI, languageResHandler);
+                arguments.AddParam(CReportConstants.REPORT_DIR_PARAM, string.Empty, reportsPath);
+                arguments.AddParam(CReportConstants.TITLE_PARAM, string.Empty, title);
+                arguments.AddParam(CReportConstants.VIEW_FILE_PARAM, string.Empty, navigatorCurrentView);
                 if (navigatorResource != null)
-                    arguments.AddParam("sResXml", string.Empty, navigatorResource);
-                arguments.AddParam("bRTL", string.Empty, isRTL);
-				arguments.AddParam("fontSize", string.Empty, DefaultFontSize);
+                    arguments.AddParam(CReportConstants.RES_PARAM, string.Empty, navigatorResource);
+                arguments.AddParam(CReportConstants.RTL_PARAM, string.Empty, isRTL);
+				arguments.AddParam(CReportConstants.FONT_SIZE_PARAM, string.Empty, DefaultFontSize);
 
                 // Run the XSL transformation
                 try
@@ -619,7 +619,7 @@ namespace report
 				if (writer != null)
 					writer.Close();
                 if (!CCustomException.CheckErrorIDExsists(exceptUnknown))
-                    exceptUnknown.Source = ((uint)EXCEPTIONS.GENERATE_REPORT).ToString() + "|" + exceptUnknown.Source;
+                    exceptUnknown.Source = ((uint)EXCEPTIONS.GENERATE_REPORT).ToString() + CReportConstants.PIPE + exceptUnknown.Source;
                 CCustomException.Rethrow(exceptUnknown);
             }
         }// GenerateReport (2 parameters)
@@ -636,12 +636,12 @@ namespace report
                 if (this.Count > 0)
                 {
                     xmlBuffer = string.Empty;
-                    xmlBuffer += "<REPORTS>";
+                    xmlBuffer += CReportConstants.REPORTS_TAG;
                     for (int i = 0; i < reportItemsList.Count; i++)
                     {
                         GetItemAsXml(ref xmlBuffer, i);
                     }
-                    xmlBuffer += "</REPORTS>";
+                    xmlBuffer += CReportConstants.REPORTS_ENDTAG;
                 }
                 else
                     xmlBuffer = string.Empty;
@@ -653,7 +653,7 @@ namespace report
             catch (Exception exceptUnknown)
             {
                 if (!CCustomException.CheckErrorIDExsists(exceptUnknown))
-                    exceptUnknown.Source = ((uint)EXCEPTIONS.GET_REPORT_INFO).ToString() + "|" + exceptUnknown.Source;
+                    exceptUnknown.Source = ((uint)EXCEPTIONS.GET_REPORT_INFO).ToString() + CReportConstants.PIPE + exceptUnknown.Source;
                 CCustomException.Rethrow(exceptUnknown);
             }
         }// GetReportInfo
@@ -710,7 +710,7 @@ namespace report
             catch (Exception exceptUnknown)
             {
                 if (!CCustomException.CheckErrorIDExsists(exceptUnknown))
-                    exceptUnknown.Source = ((uint)EXCEPTIONS.SET_CURRENT_REPORT).ToString() + "|" + exceptUnknown.Source;
+                    exceptUnknown.Source = ((uint)EXCEPTIONS.SET_CURRENT_REPORT).ToString() + CReportConstants.PIPE + exceptUnknown.Source;
                 CCustomException.Rethrow(exceptUnknown);
             }
         }// SetCurrentReport
@@ -726,7 +726,7 @@ namespace report
             // Only files matching "*.xsl" directly in the reports folder are scanned, with no
             // subfolders. A file whose report_info block is present but incomplete makes AddItem
             // throw, and that stops the whole scan rather than skipping the one file.
-            string[] xslFiles = Directory.GetFiles(reportsPath, "*.xsl");
+            string[] xslFiles = Directory.GetFiles(reportsPath, CReportConstants.XSL_TYPE);
             string info = string.Empty;
             foreach (string xslFile in xslFiles)
             {
@@ -753,7 +753,7 @@ namespace report
                 // tag in the file, matched case-insensitively and across line breaks. A stylesheet
                 // with no such block yields an empty string, and FindReports then skips that file
                 // without adding a report.
-                xmlResults = Regex.Match(fileBuffer, @"\<report_info\>.*\</report_info>", RegexOptions.IgnoreCase | RegexOptions.Singleline).Value;
+                xmlResults = Regex.Match(fileBuffer, CReportConstants.REPORT_PATTERN, RegexOptions.IgnoreCase | RegexOptions.Singleline).Value;
 
                 sr.Close();
             }
@@ -770,16 +770,16 @@ namespace report
         {
             try
             {
-                XmlNodeList elemList = docReportSource.GetElementsByTagName("DEALER_INFO");
+                XmlNodeList elemList = docReportSource.GetElementsByTagName(CReportConstants.DEALER_INFO);
                 // When DEALER_INFO is missing, a new one is added under the document root with
                 // LEFT, MIDDLE and RIGHT children in that order.
                 if (elemList == null || elemList.Count == 0)
                 {
                     // No dealer info node, create it
-                    XmlNode newNode = docReportSource.CreateNode(XmlNodeType.Element, "DEALER_INFO", string.Empty);
-                    XmlNode leftNode = docReportSource.CreateNode(XmlNodeType.Element, "LEFT", string.Empty);
-                    XmlNode middleNode = docReportSource.CreateNode(XmlNodeType.Element, "MIDDLE", string.Empty);
-                    XmlNode rightNode = docReportSource.CreateNode(XmlNodeType.Element, "RIGHT", string.Empty);
+                    XmlNode newNode = docReportSource.CreateNode(XmlNodeType.Element, CReportConstants.DEALER_INFO, string.Empty);
+                    XmlNode leftNode = docReportSource.CreateNode(XmlNodeType.Element, CReportConstants.LEFT, string.Empty);
+                    XmlNode middleNode = docReportSource.CreateNode(XmlNodeType.Element, CReportConstants.MIDDLE, string.Empty);
+                    XmlNode rightNode = docReportSource.CreateNode(XmlNodeType.Element, CReportConstants.RIGHT, string.Empty);
                     leftNode.InnerText = leftDealer;
                     middleNode.InnerText = middleDealer;
                     rightNode.InnerText = rightDealer;
@@ -796,11 +796,11 @@ namespace report
                     {
                         foreach (XmlNode item in itemList)
                         {
-                            if (item.Name.Equals("LEFT"))
+                            if (item.Name.Equals(CReportConstants.LEFT))
                                 item.InnerText = leftDealer;
-                            else if (item.Name.Equals("MIDDLE"))
+                            else if (item.Name.Equals(CReportConstants.MIDDLE))
                                 item.InnerText = middleDealer;
-                            else if (item.Name.Equals("RIGHT"))
+                            else if (item.Name.Equals(CReportConstants.RIGHT))
                                 item.InnerText = rightDealer;
                         }
 
@@ -838,10 +838,10 @@ namespace report
                 doc.LoadXml(xmlInfoBuffer);
 
                 // Get report title - default value
-                RetrieveValue(doc, "TITLE", ref title);
+                RetrieveValue(doc, CReportConstants.TITLE, ref title);
 
                 // Check first for user report title
-                RetrieveValue(doc, "USER_TITLE", ref userTitle);
+                RetrieveValue(doc, CReportConstants.USER_TITLE, ref userTitle);
                 // When USER_TITLE is empty, TITLE is used and treated as a resource string ID, to
                 // be looked up when displayed. A USER_TITLE is shown as literal text.
                 if (userTitle.Equals(string.Empty) == true)
@@ -855,14 +855,14 @@ namespace report
                 }
 
                 // Get supported languages
-                RetrieveList(doc, "LANGUAGES", ref languages);
+                RetrieveList(doc, CReportConstants.LANGUAGES, ref languages);
 
                 // Get dealer info.
-                RetrieveValue(doc, "DEALER_INFO", ref dealerInfo);
+                RetrieveValue(doc, CReportConstants.DEALER_INFO, ref dealerInfo);
                 dealerInfo = dealerInfo.ToUpper();
 
                 bool hasDealerInfo = false;
-                if (dealerInfo.Equals("YES"))
+                if (dealerInfo.Equals(CReportConstants.YES))
                     hasDealerInfo = true;
 
                 // A report entry needs a non-empty title (USER_TITLE, or TITLE when that is
@@ -871,7 +871,7 @@ namespace report
                 if ((useTitle.Equals(string.Empty)) ||
                     (languages.Count <= 0) ||
                     (dealerInfo.Equals(string.Empty)) ||
-                    ((!dealerInfo.Equals("YES") && (!dealerInfo.Equals("NO")))))
+                    ((!dealerInfo.Equals(CReportConstants.YES) && (!dealerInfo.Equals(CReportConstants.NO)))))
                 {
                     CCustomException exceptMsg = CCustomExceptionHandler.CreateException((uint)EXCEPTIONS.INCOMPLETE_REPORT_INFO, this.GetType().ToString(), "AddItem", Environment.StackTrace.ToString());
                     throw exceptMsg;
@@ -889,7 +889,7 @@ namespace report
             catch (Exception exceptUnknown)
             {
                 if (!CCustomException.CheckErrorIDExsists(exceptUnknown))
-                    exceptUnknown.Source = ((uint)EXCEPTIONS.INCOMPLETE_REPORT_INFO).ToString() + "|" + exceptUnknown.Source;
+                    exceptUnknown.Source = ((uint)EXCEPTIONS.INCOMPLETE_REPORT_INFO).ToString() + CReportConstants.PIPE + exceptUnknown.Source;
                 CCustomException.Rethrow(exceptUnknown);
             }
         }// AddItem
@@ -905,7 +905,7 @@ namespace report
             // The "//" search matches the first element with this exact, case-sensitive name at
             // any depth. A missing element throws INCOMPLETE_REPORT_INFO, so TITLE, USER_TITLE and
             // DEALER_INFO must all be present, even if empty.
-            XmlNodeList elemList = xmlDoc.SelectNodes("//" + fieldID);
+            XmlNodeList elemList = xmlDoc.SelectNodes(CReportConstants.DOUBLE_FSLASH + fieldID);
             if (elemList == null || elemList.Count <= 0)
             {
                 CCustomException exceptMsg = CCustomExceptionHandler.CreateException((uint)EXCEPTIONS.INCOMPLETE_REPORT_INFO, this.GetType().ToString(), "RetrieveValue", Environment.StackTrace.ToString());
@@ -923,7 +923,7 @@ namespace report
         {            
             string value = string.Empty;
             valuesList = new ArrayList();
-            XmlNodeList elemList = xmlDoc.SelectNodes("//" + listID);
+            XmlNodeList elemList = xmlDoc.SelectNodes(CReportConstants.DOUBLE_FSLASH + listID);
             if (elemList == null || elemList.Count <= 0)
             {
                 CCustomException exceptMsg = CCustomExceptionHandler.CreateException((uint)EXCEPTIONS.INCOMPLETE_REPORT_INFO, this.GetType().ToString(), "RetrieveList", Environment.StackTrace.ToString());
@@ -980,12 +980,12 @@ namespace report
             {
                 // Values are escaped as they are joined in. Each entry's child order is TITLE,
                 // FILE_PATH, LANGUAGES, DEALER_INFO.
-                xmlBuffer += "<REPORT_INFO>";
-                GetItemMemberAsXml("<TITLE>",ref xmlBuffer, index, 0);
-                GetItemMemberAsXml("<FILE_PATH>", ref xmlBuffer, index, 0);
-                GetItemMemberAsXml("<LANGUAGES>", ref xmlBuffer, index, 0);
-                GetItemMemberAsXml("<DEALER_INFO>", ref xmlBuffer, index, 0);
-                xmlBuffer += "</REPORT_INFO>";
+                xmlBuffer += CReportConstants.REPORT_TAG;
+                GetItemMemberAsXml(CReportConstants.TITLE_TAG,ref xmlBuffer, index, 0);
+                GetItemMemberAsXml(CReportConstants.PATH_TAG, ref xmlBuffer, index, 0);
+                GetItemMemberAsXml(CReportConstants.LANG_TAG, ref xmlBuffer, index, 0);
+                GetItemMemberAsXml(CReportConstants.DEALER_TAG, ref xmlBuffer, index, 0);
+                xmlBuffer += CReportConstants.REPORT_ENDTAG;
             }
             catch (CCustomException exceptUnknown)
             {
@@ -994,7 +994,7 @@ namespace report
             catch (Exception exceptUnknown)
             {
                 if (!CCustomException.CheckErrorIDExsists(exceptUnknown))
-                    exceptUnknown.Source = ((uint)EXCEPTIONS.GET_REPORT_INFO).ToString() + "|" + exceptUnknown.Source;
+                    exceptUnknown.Source = ((uint)EXCEPTIONS.GET_REPORT_INFO).ToString() + CReportConstants.PIPE + exceptUnknown.Source;
                 CCustomException.Rethrow(exceptUnknown);
             }
         }// GetItemAsXml
@@ -1010,36 +1010,36 @@ namespace report
             ReportItem currentItem = (ReportItem)reportItemsList[reportIndex];
             switch (tag)
             {
-                case "<TITLE>":
+                case CReportConstants.TITLE_TAG:
                     if (currentItem.IsTitleID == true)
                     {
                         // Title IDs are resolved with the handler given to ReportInit, which must
                         // have been called before this.
-                        xmlMember += "<TITLE>" + SecurityElement.Escape(currentResHandler.GetString(currentItem.Title)) + "</TITLE>";
+                        xmlMember += CReportConstants.TITLE_TAG + SecurityElement.Escape(currentResHandler.GetString(currentItem.Title)) + CReportConstants.TITLE_ENDTAG;
                     }
                     else
                     {
-                        xmlMember += "<TITLE>" + SecurityElement.Escape(currentItem.Title) + "</TITLE>";
+                        xmlMember += CReportConstants.TITLE_TAG + SecurityElement.Escape(currentItem.Title) + CReportConstants.TITLE_ENDTAG;
                     }
                     break;
-                case "<FILE_PATH>":
-                    xmlMember += "<FILE_PATH>" + SecurityElement.Escape(currentItem.FilePath) + "</FILE_PATH>";
+                case CReportConstants.PATH_TAG:
+                    xmlMember += CReportConstants.PATH_TAG + SecurityElement.Escape(currentItem.FilePath) + CReportConstants.PATH_ENDTAG;
                     break;
-                case "<DEALER_INFO>":
+                case CReportConstants.DEALER_TAG:
                     // A bool gives "True" or "False" here, unlike the YES and NO used in the
                     // report_info block.
-                    xmlMember += "<DEALER_INFO>" + Convert.ToString(currentItem.HasDealerInfo) + "</DEALER_INFO>";
+                    xmlMember += CReportConstants.DEALER_TAG + Convert.ToString(currentItem.HasDealerInfo) + CReportConstants.DEALER_ENDTAG;
                     break;
-                case "<LANGUAGES>":
-                    xmlMember += "<LANGUAGES>";
+                case CReportConstants.LANG_TAG:
+                    xmlMember += CReportConstants.LANG_TAG;
                     for (int i = 0; i < currentItem.Languages.Count; i++)
                     {
-                        GetItemMemberAsXml("<LANGUAGE_ID>",ref xmlMember, reportIndex, i);
+                        GetItemMemberAsXml(CReportConstants.LANGID_TAG,ref xmlMember, reportIndex, i);
                     }
-                    xmlMember += "</LANGUAGES>";
+                    xmlMember += CReportConstants.LANG_ENDTAG;
                     break;
-                case "<LANGUAGE_ID>":
-                    xmlMember += "<LANGUAGE_ID>" + SecurityElement.Escape((string)currentItem.Languages[index]) + "</LANGUAGE_ID>";
+                case CReportConstants.LANGID_TAG:
+                    xmlMember += CReportConstants.LANGID_TAG + SecurityElement.Escape((string)currentItem.Languages[index]) + CReportConstants.LANGID_ENDTAG;
                     break;
                 default:break;
             }
@@ -1086,7 +1086,7 @@ namespace report
 				// Every failure is tagged with CANNOT_CONVERT_STRING_TO_NUMBER ahead of its
 				// existing Source, including the custom exception thrown just above for a null or
 				// empty string.
-				exceptUnknown.Source = ((uint)EXCEPTIONS.CANNOT_CONVERT_STRING_TO_NUMBER).ToString() + "|" + exceptUnknown.Source;
+				exceptUnknown.Source = ((uint)EXCEPTIONS.CANNOT_CONVERT_STRING_TO_NUMBER).ToString() + CReportConstants.PIPE + exceptUnknown.Source;
 				CCustomException.Rethrow(exceptUnknown);
 			}
 		}
